@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// No fields or methods; only marks the object it is added to.
+/// </summary>
+public class T4MPartSC : MonoBehaviour {
+
+}

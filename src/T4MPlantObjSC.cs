@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty component; its presence on an object is all it provides.
+/// </summary>
+public class T4MPlantObjSC : MonoBehaviour {
+
+	
+	
+}
