@@ -76,7 +76,7 @@ public class ChooseCarUIManager : MonoBehaviour
 
         LoadCarsColor();
         LoadKey();
-        setInformation(0);
+        setInformation(currentCar);
     }
 
     void Update()
