@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine, which can't be had here: renderers, sound, animators, colliders,
 // gizmos and UI parts, with only the members that the game's scripts call. Nothing is drawn or heard:
-// a sound prints a line naming its clip.
+// a sound prints a line naming its clip, and an animator prints when it stops or plays.
 using System.Linq;
 
 namespace UnityEngine
@@ -28,7 +28,19 @@ namespace UnityEngine
         public void PlayOneShot(AudioClip once) => Debug.Log($"sound: {name} plays {once?.name}");
     }
 
-    public class Animator : Behaviour { }
+    /// <summary>Prints a line when it stops or plays again.</summary>
+    public class Animator : Behaviour
+    {
+        public new bool enabled
+        {
+            get => base.enabled;
+            set
+            {
+                if (value != base.enabled) Debug.Log($"animator: {name} {(value ? "plays" : "stops")}");
+                base.enabled = value;
+            }
+        }
+    }
 
     public class Rigidbody : Component { }
 
