@@ -91,6 +91,7 @@ namespace UnityEngine
     }
 }
 
+// The scripts only import these two namespaces; a type in each lets them be found.
 namespace UnityEngine.SceneManagement
 {
     internal static class Unused { }
