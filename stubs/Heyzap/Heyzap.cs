@@ -22,6 +22,12 @@ namespace Heyzap
 
         public static void ShowMediationTestSuite() => Debug.Log("ads: mediation test suite");
 
+        internal static void Fetch(string kind, out bool fetched)
+        {
+            fetched = true;
+            Debug.Log($"ads: {kind} fetched");
+        }
+
         internal static void Show(string kind, ref bool fetched)
         {
             if (!fetched)
@@ -39,11 +45,7 @@ namespace Heyzap
     {
         static bool fetched;
 
-        public static void Fetch()
-        {
-            fetched = true;
-            Debug.Log("ads: interstitial fetched");
-        }
+        public static void Fetch() => HeyzapAds.Fetch("interstitial", out fetched);
 
         public static void Show() => HeyzapAds.Show("interstitial", ref fetched);
     }
@@ -52,11 +54,7 @@ namespace Heyzap
     {
         static bool fetched;
 
-        public static void Fetch()
-        {
-            fetched = true;
-            Debug.Log("ads: video fetched");
-        }
+        public static void Fetch() => HeyzapAds.Fetch("video", out fetched);
 
         public static void Show() => HeyzapAds.Show("video", ref fetched);
 

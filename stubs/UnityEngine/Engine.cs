@@ -195,8 +195,12 @@ namespace UnityEngine
         {
             bool more = false;
             try { more = r.body.MoveNext(); }
-            catch (Exception e) { Log($"{e.GetType().Name}: {e.Message} in {r.owner.GetType().Name}"); }
-            if (!more) routines.Remove(r);
+            catch (Exception e) { Report(e, r.owner.GetType().Name); }
+            if (!more)
+            {
+                routines.Remove(r);
+                return;
+            }
             r.at = now + (r.body.Current is WaitForSeconds w ? w.seconds : 0);
             r.frame = frameCount;
         }
@@ -237,12 +241,10 @@ namespace UnityEngine
         {
             if (!s || !s.enabled || !s.gameObject.activeInHierarchy || Method(s, name) is not MethodInfo m) return;
             try { m.Invoke(s, args); }
-            catch (Exception e)
-            {
-                Exception cause = e.InnerException ?? e;
-                Log($"{cause.GetType().Name}: {cause.Message} in {s.GetType().Name}.{name}");
-            }
+            catch (Exception e) { Report(e.InnerException ?? e, $"{s.GetType().Name}.{name}"); }
         }
+
+        static void Report(Exception e, string where) => Log($"{e.GetType().Name}: {e.Message} in {where}");
     }
 
     public static class Application
