@@ -72,7 +72,6 @@ public class AdsMode : MonoBehaviour
     public void ShowVideo()
     {
         HZVideoAd.Fetch();
-        HZVideoAd.Show(); 
         if(HZVideoAd.IsAvailable()){
             HZVideoAd.Show();
         }          

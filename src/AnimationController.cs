@@ -44,8 +44,8 @@ public class AnimationController : MonoBehaviour {
         } 
         else if (Input.GetMouseButtonUp(0))
         {
-            // Each release overwrites this, e.g. release at second 58 expects second 3.
-            time = DateTime.Now.Second;
+            // Each release overwrites this game time, so only the wait of the latest release resumes.
+            time = Time.time;
             StartCoroutine(sleep());
             isAni = true;
            
@@ -56,9 +56,9 @@ public class AnimationController : MonoBehaviour {
     {
         yield return new WaitForSeconds(5f);
 
-        // Only resumes when five seconds have passed since the latest release; waits from earlier
-        // releases no longer match.
-        if (DateTime.Now.Second == (time + 5) % 60)
+        // Only resumes when five seconds of game time have passed since the latest release; waits
+        // from earlier releases end before that.
+        if (Time.time >= time + 5)
             foreach (GameObject hie in objArr1)
             {
 

@@ -126,9 +126,9 @@ public class ChooseCarUIManager : MonoBehaviour
     {
         StartCoroutine(sleep2(currentCar));
         yield return new WaitForSeconds(2f);
-        // mTime is the second-of-minute at the button press. For example, a press at second 10
-        // clears the slide only if the current second is 12.
-        if (DateTime.Now.Second == mTime + 2)
+        // mTime is the game time of the button press. For example, a press at 10 s clears the
+        // slide at the first check from 12 s on.
+        if (Time.time >= mTime + 2)
         {
             condition = false;
         }
@@ -138,15 +138,16 @@ public class ChooseCarUIManager : MonoBehaviour
     IEnumerator sleep2(int crCar)
     {
         // Half a second after the slide, this hides the car it came from: the lower index when
-        // moving forward, the higher one when going back.
+        // moving forward, the higher one when going back, as the direction was when it started.
+        bool next = isNext;
         if (crCar >= 0 && crCar <= 4)
         {
             yield return new WaitForSeconds(.5f);
-            if (isNext)
+            if (next)
             {
                 carArray[crCar - 1].SetActive(false);
             }
-            else if (!isNext)
+            else if (!next)
             {
                 carArray[crCar + 1].SetActive(false);
             }
@@ -212,7 +213,7 @@ public class ChooseCarUIManager : MonoBehaviour
             LoadColor(currentCar);
             condition = true;
             isNext = true;
-            mTime = DateTime.Now.Second;
+            mTime = Time.time;
             setInformation(currentCar);
         }
 
@@ -230,7 +231,7 @@ public class ChooseCarUIManager : MonoBehaviour
             LoadColor(currentCar);
             condition = true;
             isNext = false;
-            mTime = DateTime.Now.Second;
+            mTime = Time.time;
             setInformation(currentCar);
         }
     }

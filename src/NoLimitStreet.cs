@@ -23,9 +23,9 @@ public class NoLimitStreet : MonoBehaviour
 	void Start ()
 	{
 	    // Track 1 uses street[0..3] with Slide1-3, and track 2 uses street[4..7] with Slide5-7.
-	    // Any other value follows the track 1 trigger handling.
+	    // Any other value is handled as track 1.
 	    currentTrack = PlayerPrefs.GetInt("currentTrack");
-		if (currentTrack == 1)
+		if (currentTrack != 2)
 		{
 		    street[0].SetActive(true);
 		    street[1].SetActive(true);

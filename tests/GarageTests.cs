@@ -45,10 +45,16 @@ public class GarageTests : Play
         }
         Do("tap Garage btnNextCar");
         Assert.Equal(4, ChooseCarUIManager.currentCar);
-        Do("tap Garage btnPreviousCar", "wait 0.5");
+        GameObject car4 = Find("Car4");
+        Do("tap Garage btnPreviousCar", "wait 0.52");
         Assert.Equal(3, ChooseCarUIManager.currentCar);
         Assert.Null(Find("Car4"));
         Assert.Equal(Number(Data.mHandlingList[3]), Text("Handling"));
+        // The slide ends two seconds after the press.
+        Do("wait 1.6");
+        Vector3 stopped = car4.transform.position;
+        Do("wait 1");
+        Assert.Equal(stopped, car4.transform.position);
     }
 
     [Fact]

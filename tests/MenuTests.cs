@@ -1,7 +1,5 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -49,9 +47,6 @@ public class MenuTests : Play
     public void PressStopsTheAnimatorsUntilFiveSecondsAfterTheReleaseButNotOnAreaColor()
     {
         Animator[] animators = new[] { "Snowman", "Tree", "Sleigh" }.Select(n => Find(n).GetComponent<Animator>()).ToArray();
-        Engine.RealTime = true;
-        // The script compares clock seconds, so the release is kept away from a second's edge.
-        while (DateTime.Now.Millisecond > 400) Thread.Sleep(5);
         Do("press 100 100");
         Assert.All(animators, a => Assert.False(a.enabled));
         Do("release", "wait 4.9");

@@ -19,7 +19,7 @@ namespace UnityEngine
         {
             public MonoBehaviour owner;
             public IEnumerator body;
-            public double at;
+            public float at;
             public int frame;
         }
 
@@ -28,7 +28,8 @@ namespace UnityEngine
         static readonly List<Routine> routines = new List<Routine>();
         static readonly List<(Object target, double at)> doomed = new List<(Object, double)>();
         static readonly Stopwatch clock = Stopwatch.StartNew();
-        static double now, nextTick;
+        internal static double now;
+        static double nextTick;
         static int frameCount;
         static bool building;
         internal static int? nextLevel;
@@ -103,7 +104,7 @@ namespace UnityEngine
             foreach (var r in routines.ToList())
             {
                 if (!r.owner || !r.owner.gameObject.activeInHierarchy) routines.Remove(r);
-                else if (r.frame < frameCount && now >= r.at - 1e-6) Resume(r);
+                else if (r.frame < frameCount && Time.time >= r.at) Resume(r);
             }
             foreach (var d in doomed.Where(d => now >= d.at - 1e-6).ToList())
             {
@@ -201,7 +202,7 @@ namespace UnityEngine
                 routines.Remove(r);
                 return;
             }
-            r.at = now + (r.body.Current is WaitForSeconds w ? w.seconds : 0);
+            r.at = Time.time + (r.body.Current is WaitForSeconds w ? w.seconds : 0);
             r.frame = frameCount;
         }
 
@@ -267,6 +268,8 @@ namespace UnityEngine
     {
         public static float timeScale = 1;
         public static float deltaTime => Engine.Step * timeScale;
+        /// <summary>Game time since the start; a wait ends at the first frame where this reaches its end.</summary>
+        public static float time => (float)Engine.now;
     }
 
     public enum KeyCode { Escape }
