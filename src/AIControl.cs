@@ -65,21 +65,21 @@ public class AIControl : MonoBehaviour
             float lane = ArrayLane[Random.Range(0, ArrayLane.Length)];//Random Lane
 
             
-            // amonut indexes both Car and m_CarGameObject, so the two arrays must match in length
+            // index picks from both Car and m_CarGameObject, so the two arrays must match in length
             // and order.
-            int amonut = Random.Range(0, Car.Length);//Random amout car range in array
+            int index = Random.Range(0, Car.Length);//Random index into the array
 
 
             position.x = lane;
             // Player z cancels out, leaving max + 30 to max + 120. With max 50, a car lands
             // between z 80 and 170.
-            float PositionX_Car = Random.Range(Car_Offical.position.z + (max - Car_Offical.position.z) + 30f, Car_Offical.position.z + (max - Car_Offical.position.z) + 120f);
+            float positionZ = Random.Range(Car_Offical.position.z + (max - Car_Offical.position.z) + 30f, Car_Offical.position.z + (max - Car_Offical.position.z) + 120f);
 
-            position.z = PositionX_Car;//Z         
+            position.z = positionZ;//Z         
 
-            position.y = Car[amonut].transform.position.y;//Y
+            position.y = Car[index].transform.position.y;//Y
 
-            GameObject StandCar = Instantiate(m_CarGameObject[amonut], position, Quaternion.identity) as GameObject;
+            GameObject StandCar = Instantiate(m_CarGameObject[index], position, Quaternion.identity) as GameObject;
             StandCar.name = "carRandom" + countCarRD;
             countCarRD++;
             StandCar.GetComponent<AIController>().Run();
@@ -109,19 +109,19 @@ public class AIControl : MonoBehaviour
             Vector3 position;
 
             float lane = ArrayLane[Random.Range(0, ArrayLane.Length)];//Random Lane
-            int amonut = Random.Range(0, CarAndCoin.Length);//Random amout car range in array      
+            int index = Random.Range(0, CarAndCoin.Length);//Random index into the array      
             position.x = lane;
-            float PositionX_Car = Random.Range(Car_Offical.position.z + (max - Car_Offical.position.z) + 30f, Car_Offical.position.z + (max - Car_Offical.position.z) + 120f);
+            float positionZ = Random.Range(Car_Offical.position.z + (max - Car_Offical.position.z) + 30f, Car_Offical.position.z + (max - Car_Offical.position.z) + 120f);
 
-            position.z = PositionX_Car;//Z
-            position.y = CarAndCoin[amonut].transform.position.y;//Y
+            position.z = positionZ;//Z
+            position.y = CarAndCoin[index].transform.position.y;//Y
 
-            GameObject StandCar = Instantiate(m_CoinObject[amonut], position, Quaternion.identity) as GameObject;
+            GameObject StandCar = Instantiate(m_CoinObject[index], position, Quaternion.identity) as GameObject;
             StandCar.name = "carRandom" + countCarRD;
             countCarRD++;
             // The prefab at index 6 stays still. Every other one must carry an AIController so Run
             // can start it.
-            if (amonut != 6)
+            if (index != 6)
             {
                 StandCar.GetComponent<AIController>().Run();
             }

@@ -34,10 +34,10 @@ public class AnimationController : MonoBehaviour {
 
         if (Input.GetMouseButtonDown(0) && isAni == true)
         {
-            foreach(GameObject hie in objArr1)
+            foreach(GameObject animated in objArr1)
             {
 
-                hie.GetComponent<Animator>().enabled = false;
+                animated.GetComponent<Animator>().enabled = false;
 
             }
 
@@ -59,10 +59,10 @@ public class AnimationController : MonoBehaviour {
         // Only resumes when five seconds of game time have passed since the latest release; waits
         // from earlier releases end before that.
         if (Time.time >= time + 5)
-            foreach (GameObject hie in objArr1)
+            foreach (GameObject animated in objArr1)
             {
 
-                hie.GetComponent<Animator>().enabled = true;
+                animated.GetComponent<Animator>().enabled = true;
 
             }
 

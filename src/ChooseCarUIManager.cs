@@ -42,7 +42,7 @@ public class ChooseCarUIManager : MonoBehaviour
     /// </summary>
     private CarInformation[] carInforArr = new CarInformation[5];
     bool condition = false;
-    bool isClock = true;
+    bool isUnlocked = true;
     bool isNext = true;
     float mTime;
     /// <summary>
@@ -98,19 +98,19 @@ public class ChooseCarUIManager : MonoBehaviour
         }
 
         // A lock value of 0 means not bought. The price is shown, color and upgrade are hidden,
-        // and Play is blocked through isClock.
+        // and Play is blocked through isUnlocked.
         if (PlayerPrefs.GetInt(Data.tag_lock + currentCar) == 0)
         {
             mLock.SetActive(true);
             txtPrice.text = Data.mPriceList[currentCar].ToString();
             chooseColorGroup.SetActive(false);
             upgradeGroup.SetActive(false);
-            isClock = false;
+            isUnlocked = false;
         }
         else
         {
             mLock.SetActive(false);
-            isClock = true;
+            isUnlocked = true;
         }
 
         // All three upgrade labels show the same per-car price.
@@ -302,11 +302,11 @@ public class ChooseCarUIManager : MonoBehaviour
 
     public void btnPlay()
     {
-        if (isClock)
+        if (isUnlocked)
         {
             Application.LoadLevel(Application.loadedLevel + 1);
         }
-        else if (!isClock)
+        else if (!isUnlocked)
         {
             dialog_3.SetActive(true);
         }
