@@ -172,9 +172,7 @@ void OnCollisionEnter(Collision col)
             case "CarAI":
                 countCoin += 1;
 
-                int a = Aicontrol.getDem()  - 1;
-                Aicontrol.setDem(a);                                    
-                int b = Aicontrol.getDem();//số xe hiện tại trong scene          
+                Aicontrol.setDem(Aicontrol.getDem() - 1);
 
                 col.gameObject.SetActive(false);
             break;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using UnityEngine.UI;
-using System;
 
 /// <summary>
 /// Garage screen for five cars: browsing, buying, recoloring and upgrading. Stats, colors, locks

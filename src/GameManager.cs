@@ -77,14 +77,12 @@ public class GameManager : MonoBehaviour
 
     public float getSpeed()
     {  
-            float speed = Car[currentCar].GetComponent<ControlCar>().getSpeed();
-            return speed;
+            return Car[currentCar].GetComponent<ControlCar>().getSpeed();
     }
 
     public int getCoins()
     {
-        int currentCoins = Car[currentCar].GetComponent<CarEnvent>().getCoins();
-        return currentCoins;
+        return Car[currentCar].GetComponent<CarEnvent>().getCoins();
     }
 
     private void Mode2()

@@ -30,7 +30,7 @@ public class HowToPlay : MonoBehaviour
 	     }
 	     if(dem<4)
 	     {
-            Tutorial.text = ArrayTutorial[dem].ToString();
+            Tutorial.text = ArrayTutorial[dem];
 	     }  
 	     
 	     dem++;

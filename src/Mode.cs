@@ -19,7 +19,7 @@ public class Mode : MonoBehaviour
         if (modename > 0)
         {
           PlayerPrefs.SetInt("currentMode", modename);
-         txtmode.text = Data.txtMost[modename - 1].ToString();   
+         txtmode.text = Data.txtMost[modename - 1];   
         }
     }
 	// Update is called once per frame
